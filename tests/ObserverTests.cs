@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace lab7_patternObserver_
+{
+    public class ObserverTests
+    {
+        [Fact]
+        public void ValidatorSortsAddressesIntoBothLogs()
+        {
+            EmailValidator emailValidator = new EmailValidator();
+            DatabaseWriter databaseWriter = new DatabaseWriter();
+            ErrorLogger errorLogger = new ErrorLogger();
+            emailValidator.addObserver(databaseWriter);
+            emailValidator.addObserver(errorLogger);
+            foreach (string email in new[] { "testuser@gmail.com", "asdasdasd.ru", "superman@rambler.com", "assd@blabla" })
+            {
+                emailValidator.setEmailAddress(email);
+                emailValidator.validate();
+            }
+
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                databaseWriter.showLog();
+                errorLogger.showLog();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            string n = Environment.NewLine;
+            Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "testuser@gmail.com" + n + "superman@rambler.com" + n
+                + "ERROR LOG::" + n + "User enter invalid email address : asdasdasd.ru" + n
+                + "User enter invalid email address : assd@blabla" + n, output.ToString());
+        }
+
+        [Fact]
+        public void RemovedObserverGetsNothingMore()
+        {
+            EmailValidator emailValidator = new EmailValidator();
+            DatabaseWriter databaseWriter = new DatabaseWriter();
+            emailValidator.addObserver(databaseWriter);
+            emailValidator.setEmailAddress("first@gmail.com");
+            emailValidator.validate();
+            emailValidator.removeObserver(databaseWriter);
+            emailValidator.setEmailAddress("second@gmail.com");
+            emailValidator.validate();
+
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                databaseWriter.showLog();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            string n = Environment.NewLine;
+            Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "first@gmail.com" + n, output.ToString());
+        }
+    }
+}
