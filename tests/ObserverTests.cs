@@ -20,22 +20,11 @@ namespace lab7_patternObserver_
                 emailValidator.validate();
             }
 
-            StringWriter output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                databaseWriter.showLog();
-                errorLogger.showLog();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
             string n = Environment.NewLine;
             Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "testuser@gmail.com" + n + "superman@rambler.com" + n
                 + "ERROR LOG::" + n + "User enter invalid email address : asdasdasd.ru" + n
-                + "User enter invalid email address : assd@blabla" + n, output.ToString());
+                + "User enter invalid email address : assd@blabla" + n,
+                printed(() => { databaseWriter.showLog(); errorLogger.showLog(); }));
         }
 
         [Fact]
@@ -50,19 +39,24 @@ namespace lab7_patternObserver_
             emailValidator.setEmailAddress("second@gmail.com");
             emailValidator.validate();
 
+            string n = Environment.NewLine;
+            Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "first@gmail.com" + n, printed(databaseWriter.showLog));
+        }
+
+        private static string printed(Action show)
+        {
             StringWriter output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);
             try
             {
-                databaseWriter.showLog();
+                show();
             }
             finally
             {
                 Console.SetOut(console);
             }
-            string n = Environment.NewLine;
-            Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "first@gmail.com" + n, output.ToString());
+            return output.ToString();
         }
     }
 }
