@@ -81,7 +81,7 @@ namespace lab7_patternObserver_
 
         public void validate() 
         {
-            string EMAIL_VALIDATE_PATTERN = @"[.\-_a-z0-9]+@([a-z0-9][\-a-z0-9]+\.)+[a-z]{2,6}";
+            string EMAIL_VALIDATE_PATTERN = @"^[.\-_a-z0-9]+@([a-z0-9][\-a-z0-9]+\.)+[a-z]{2,6}$";
             Regex regex = new Regex(EMAIL_VALIDATE_PATTERN);
             Match m = regex.Match(emailAddress);
             if (m.Success) {

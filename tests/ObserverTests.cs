@@ -14,7 +14,7 @@ namespace lab7_patternObserver_
             ErrorLogger errorLogger = new ErrorLogger();
             emailValidator.addObserver(databaseWriter);
             emailValidator.addObserver(errorLogger);
-            foreach (string email in new[] { "testuser@gmail.com", "asdasdasd.ru", "superman@rambler.com", "assd@blabla" })
+            foreach (string email in new[] { "testuser@gmail.com", "asdasdasd.ru", "superman@rambler.com", "assd@blabla", "test user@gmail.com", "testuser@gmail.com!" })
             {
                 emailValidator.setEmailAddress(email);
                 emailValidator.validate();
@@ -23,7 +23,9 @@ namespace lab7_patternObserver_
             string n = Environment.NewLine;
             Assert.Equal("EMAIL_ADDRESS_LIST::" + n + "testuser@gmail.com" + n + "superman@rambler.com" + n
                 + "ERROR LOG::" + n + "User enter invalid email address : asdasdasd.ru" + n
-                + "User enter invalid email address : assd@blabla" + n,
+                + "User enter invalid email address : assd@blabla" + n
+                + "User enter invalid email address : test user@gmail.com" + n
+                + "User enter invalid email address : testuser@gmail.com!" + n,
                 printed(() => { databaseWriter.showLog(); errorLogger.showLog(); }));
         }
 
