@@ -41,7 +41,7 @@ namespace lab7_patternObserver_
 
     interface IObserver
     {
-        void update(string evantType, string email);
+        void update(string eventType, string email);
     }
 
     interface Subject
